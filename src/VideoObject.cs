@@ -112,7 +112,7 @@ namespace myChannel9
                     string postedDate = Posted;
 
                     // For a string like "Wed, 05 Jan 2011 10:00:00", drops the seconds and puts
-                    // the last 10 characters, " 2011 10:00", on a second line. Throws when Posted
+                    // the last 10 characters, "2011 10:00", on a second line. Throws when Posted
                     // is null.
                     if (Posted.Contains(":"))
                     {
