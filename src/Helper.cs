@@ -70,7 +70,7 @@ namespace myChannel9
 
 
         /// <summary>
-        /// Builds "tagsList": for each letter a header entry with BoxSize 80, followed by that
+        /// Builds "TagList": for each letter a header entry with BoxSize 80, followed by that
         /// letter's tags with their video counts and BoxSize 0, then one header with an empty
         /// BoxChar for tags that start with '.' or a digit.
         /// </summary>
@@ -119,17 +119,14 @@ namespace myChannel9
 
 
                        List<TagObject> lstFinalTags = new List<TagObject>();
-                       // The doubled ';' after "f" produces an empty string in arWords, which adds
-                       // a header with an empty BoxChar and no tags, because no first character
-                       // equals "".
-                       string stringWords = "a;b;c;d;e;f;;g;h;i;j;k;l;m;n;o;p;q;r;s;t;u;v;w;x;y;z";
+                       string stringWords = "a;b;c;d;e;f;g;h;i;j;k;l;m;n;o;p;q;r;s;t;u;v;w;x;y;z";
                        string[] arWords = stringWords.Split(';');
 
                         foreach (string word in arWords)
                         {
                             // Tags are compared by their first character lowered, so "Azure" and
-                            // "azure" both fall under "a". Tags starting with any other character,
-                            // such as '0' or '#', appear in no section at all.
+                            // "azure" both fall under "a". Tags starting with '.' or a digit get
+                            // the last section; any other, such as '#', appears in no section.
                             var tagsQuery = from tag in lstFullTags.OrderBy(tag => tag.Tag)
                                         where tag.Tag.Substring(0, 1).ToLower().Equals(word)
                                         select tag;
@@ -140,7 +137,7 @@ namespace myChannel9
                             lstFinalTags.AddRange(tagsQuery.ToList());
                         } 
                             var tagsQuery2 = from tag in lstFullTags.OrderBy(tag => tag.Tag)
-                                        where tag.Tag.Substring(0, 1).ToLower().Equals(".") ||
+                                        where tag.Tag.Substring(0, 1).ToLower().Equals(".") || tag.Tag.Substring(0, 1).ToLower().Equals("0") ||
                                             tag.Tag.Substring(0, 1).ToLower().Equals("1") || tag.Tag.Substring(0, 1).ToLower().Equals("2") || tag.Tag.Substring(0, 1).ToLower().Equals("3") || tag.Tag.Substring(0, 1).ToLower().Equals("4") || tag.Tag.Substring(0, 1).ToLower().Equals("5") ||
                                             tag.Tag.Substring(0, 1).ToLower().Equals("6") || tag.Tag.Substring(0, 1).ToLower().Equals("7") || tag.Tag.Substring(0, 1).ToLower().Equals("8") || tag.Tag.Substring(0, 1).ToLower().Equals("9")
                                         select tag;
@@ -148,12 +145,10 @@ namespace myChannel9
                             lstFinalTags.Add(new TagObject { BoxSize = 80, BoxChar = "" });
                             lstFinalTags.AddRange(tagsQuery2.ToList());
  
-                        // The tags screen reads "TagList", not "tagsList", so the list stored here
-                        // is not what that screen displays.
-                        if (IsolatedStorageSettings.ApplicationSettings.Contains("tagsList")) 
-                            IsolatedStorageSettings.ApplicationSettings["tagsList"] = lstFinalTags;
+                        if (IsolatedStorageSettings.ApplicationSettings.Contains("TagList")) 
+                            IsolatedStorageSettings.ApplicationSettings["TagList"] = lstFinalTags;
                         else
-                            IsolatedStorageSettings.ApplicationSettings.Add("tagsList", lstFinalTags);
+                            IsolatedStorageSettings.ApplicationSettings.Add("TagList", lstFinalTags);
 
                 }
             }

@@ -50,7 +50,7 @@ namespace myChannel9.Tests
             StackPanel root = Assert.IsType<StackPanel>(app.RootVisual);
             Control_Tags tags = Assert.IsType<Control_Tags>(root.Children[0]);
             Control_TagCloud cloud = Assert.IsType<Control_TagCloud>(root.Children[1]);
-            Assert.NotEmpty(((ListBox)tags.Content).ItemsSource.Cast<TagObject>());
+            Assert.Contains("wp7 (3)", ((ListBox)tags.Content).ItemsSource.Cast<TagObject>().Select(row => row.ToString()));
             Assert.Equal(6, ((Panel)((Grid)cloud.Content).Children[0]).Children.Count);
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO.IsolatedStorage;
+using System.Linq;
 using myChannel9;
 using Xunit;
 
@@ -9,6 +11,27 @@ namespace myChannel9.Tests
 {
     public class HelperTests
     {
+        [Fact]
+        public void TagIndexListsEachLettersTagsThenDotAndDigitTags()
+        {
+            IsolatedStorageSettings.ApplicationSettings["channel9List"] = new List<VideoObject>
+            {
+                new VideoObject { Tags = "wp7;Xna;azure" },
+                new VideoObject { Tags = "wp7; ;0day;Windows Phone;" },
+                new VideoObject { Tags = ".NET;3D" }
+            };
+
+            Helper.getAllTags();
+
+            List<TagObject> tags = (List<TagObject>)IsolatedStorageSettings.ApplicationSettings["TagList"];
+            List<string> rows = tags.Select(tag => tag.ToString()).ToList();
+            Assert.Equal("abcdefghijklmnopqrstuvwxyz".Select(letter => letter.ToString()).Concat(new[] { "" }),
+                tags.Where(tag => tag.BoxSize > 0).Select(tag => tag.BoxChar));
+            Assert.Equal(new[] { "a", "azure (1)", "b" }, rows.Take(3));
+            Assert.Equal(new[] { "w", "WindowsPhone (1)", "wp7 (2)", "x", "Xna (1)", "y", "z", "", ".NET (1)", "0day (1)", "3D (1)" },
+                rows.Skip(rows.IndexOf("w")));
+        }
+
         [Fact]
         public void UrlLookUpsMatchPartsIgnoringCaseNewestFirst()
         {
