@@ -1,6 +1,5 @@
 // Stand-in for the controls of the Windows Phone 7 runtime and of its toolkit, and for its
 // isolated storage settings: only the members that myChannel9 calls.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
