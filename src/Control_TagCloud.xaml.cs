@@ -14,11 +14,11 @@ namespace myChannel9
         }
 
         /// <summary>
-        /// Runs on every Loaded raise, and nothing here clears wrapPanel, so each raise appends
-        /// another six blocks.
+        /// Runs on every Loaded raise and clears wrapPanel first, so the cloud shows six blocks.
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            wrapPanel.Children.Clear();
             // Code to execute when the loaded event is raised by an element in your visual tree.
             var TextBlock1 = new TextBlock();
             TextBlock1.Text = "one";

@@ -64,7 +64,7 @@ namespace myChannel9
                 else
                 {
                     StreamResourceInfo fileResource = Application.GetResourceStream(new Uri("Resources/Tags.txt", UriKind.Relative));
-                    StreamReader sr = new StreamReader(fileResource.Stream);
+                    using StreamReader sr = new StreamReader(fileResource.Stream);
                     string currentLine = "";
                     while ((currentLine = sr.ReadLine()) != null)
                     {  

@@ -91,10 +91,10 @@ namespace myChannel9
 
                         foreach (string tag in tags)
                         {
-                            // Skips empty and single-space pieces; otherwise every space is
-                            // removed, so "Windows Phone" and "WindowsPhone" are counted as the
-                            // same tag.
-                            if (tag != "" && tag != " ")
+                            // Skips pieces that are empty or only spaces; otherwise every space
+                            // is removed, so "Windows Phone" and "WindowsPhone" are counted as
+                            // the same tag.
+                            if (tag.Replace(" ", "") != "")
                             {
                                 string newTag = tag.Replace(" ", "");
                                 lstTags.Add(newTag);
@@ -398,7 +398,7 @@ namespace myChannel9
                 temp = temp.Replace("Ã¤","ä");
                 temp = temp.Replace("&nbsp;"," ");
                 temp = temp.Replace("&quot;", "\"");
-                temp = temp.Replace("&#160;", "");
+                temp = temp.Replace("&#160;", " ");
                 temp = temp.Replace("&#8230;","");
                 temp = temp.Replace("<ul>", System.Environment.NewLine);
                 temp = temp.Replace("</ul>", System.Environment.NewLine);
@@ -410,7 +410,7 @@ namespace myChannel9
                 temp = temp.Replace("<div>", " ");
                 temp = temp.Replace("</div>", " ");
                 temp = temp.Replace("&amp;","&");
-                temp = temp.Replace("&#43;", "");
+                temp = temp.Replace("&#43;", "+");
 
                 // Each loop removes a whole opening tag including its attributes. If a "<a" has no
                 // following '>', IndexOf returns -1, the substring becomes "", and Replace("")

@@ -61,8 +61,9 @@ namespace myChannel9
                     var video = from v in videoList
                                     where v.Contains(".wmv")
                                     select v;
-                    // Takes the last ".wmv" entry. Last() throws when videoList has none.
-                    vid = video.Last().ToString();
+                    // Takes the last ".wmv" entry, or leaves "" when videoList has none.
+                    if (video.Count() > 0)
+                        vid = video.Last().ToString();
                 }
                 return vid;
             }

@@ -17,7 +17,7 @@ namespace myChannel9.Tests
             IsolatedStorageSettings.ApplicationSettings["channel9List"] = new List<VideoObject>
             {
                 new VideoObject { Tags = "wp7;Xna;azure" },
-                new VideoObject { Tags = "wp7; ;0day;Windows Phone;" },
+                new VideoObject { Tags = "wp7; ;  ;0day;Windows Phone;" },
                 new VideoObject { Tags = ".NET;3D" }
             };
 

@@ -31,6 +31,7 @@ namespace myChannel9.Tests
             Assert.Equal("Lenght: 1.02.05", listed.getLenght);
             Assert.Equal("Wed, 05 Jan 2011", listed.PublishedDate);
             Assert.Equal("", new VideoObject().getImage);
+            Assert.Equal("", new VideoObject { videoList = new List<string> { "c.mp4" } }.getVideo);
         }
     }
 }
