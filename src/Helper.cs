@@ -94,9 +94,9 @@ namespace myChannel9
                             // Skips pieces that are empty or only spaces; otherwise every space
                             // is removed, so "Windows Phone" and "WindowsPhone" are counted as
                             // the same tag.
-                            if (tag.Replace(" ", "") != "")
+                            string newTag = tag.Replace(" ", "");
+                            if (newTag != "")
                             {
-                                string newTag = tag.Replace(" ", "");
                                 lstTags.Add(newTag);
                             }
                         }

@@ -62,8 +62,7 @@ namespace myChannel9
                                     where v.Contains(".wmv")
                                     select v;
                     // Takes the last ".wmv" entry, or leaves "" when videoList has none.
-                    if (video.Count() > 0)
-                        vid = video.Last().ToString();
+                    vid = video.LastOrDefault() ?? "";
                 }
                 return vid;
             }
