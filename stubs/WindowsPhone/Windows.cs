@@ -176,24 +176,3 @@ namespace System.Windows.Resources
         public Stream Stream { get; private set; }
     }
 }
-
-namespace System.Windows.Documents
-{
-    internal class Placeholder
-    {
-    }
-}
-
-namespace System.Windows.Ink
-{
-    internal class Placeholder
-    {
-    }
-}
-
-namespace System.Windows.Media.Animation
-{
-    internal class Placeholder
-    {
-    }
-}
