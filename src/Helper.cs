@@ -59,11 +59,11 @@ namespace myChannel9
                 else
                     IsolatedStorageSettings.ApplicationSettings.Add("channel9List", lstVideos);
             }
-            catch (Exception led)
+            catch (Exception ex)
             {
                 // Any failure is shown to the user as a full exception dump, and "channel9List"
                 // keeps whatever value it had before.
-                MessageBox.Show(led.ToString());
+                MessageBox.Show(ex.ToString());
             }
             return isConnected;
         }
