@@ -172,7 +172,7 @@ namespace myChannel9
 
                 List<VideoObject> lstPosts = posts.ToList();
 
-                if(lstPosts.Count() > 0)
+                if(lstPosts.Count > 0)
                     isUnique = false;
             }
 
@@ -378,7 +378,6 @@ namespace myChannel9
                 // These patterns are UTF-8 dashes and apostrophes that were decoded as single-byte
                 // text; they are mapped back to readable characters.
                 temp = temp.Replace("â€“", "–");
-                temp = temp.Replace("â€™", "`");
                 temp = temp.Replace("â€™", "`");
                 temp = temp.Replace("</a>","");
                 temp = temp.Replace("<strong>", "");
